@@ -1,0 +1,12 @@
+// Stand-in for Control Freak's CFInput: with no touch control on screen it reads the engine's Input.
+using UnityEngine;
+
+public static class CFInput {
+	public static bool GetButton(string buttonName) {
+		return Input.GetButton(buttonName);
+	}
+
+	public static float GetAxis(string axisName) {
+		return Input.GetAxis(axisName);
+	}
+}

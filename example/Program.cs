@@ -26,7 +26,9 @@ public static class Example {
 		Console.WriteLine(Show());
 		string line;
 		while (SceneManager.GetActiveScene().name == "Game" && (line = Console.ReadLine()) != null) {
-			Act(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+			string[] action = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (action.Length == 0) continue;
+			Act(action);
 			Console.WriteLine(Show());
 		}
 	}

@@ -107,7 +107,7 @@ public static class Example {
 			Input.keys.Remove(key);
 		} else if (action[0] == "button") {
 			Input.buttons.Add(action[1]);
-			Engine.Frame(Step);
+			Wait(action.Length > 2 ? float.Parse(action[2], CultureInfo.InvariantCulture) : Step);
 			Input.buttons.Remove(action[1]);
 		} else if (action[0] == "axis") {
 			Input.axes[action[1]] = float.Parse(action[2], CultureInfo.InvariantCulture);

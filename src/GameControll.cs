@@ -318,7 +318,7 @@ public class GameControll : MonoBehaviour {
 
 		//run changes
 
-		if (CFInput.GetButton ("Jump")) {
+		if (CFInput.GetButtonDown ("Jump")) {
 
 			RunAdd = !RunAdd;
 		}
@@ -772,7 +772,7 @@ public class GameControll : MonoBehaviour {
 					PauseWind.enabled = true;
 					Cfpp.SetActive (false);
 					healthScriptP.GetComponent<HealthBarC> ().enabled = false;
-					StartCoroutine (Wait_pauseCanvas ());
+					StartCoroutine ("Wait_pauseCanvas");
 				}
 
 	}
@@ -792,6 +792,7 @@ public class GameControll : MonoBehaviour {
 	public void Resume(){
 
 		Play_ButtonClickSound ();
+		StopCoroutine ("Wait_pauseCanvas");
 		PanelPause.GetComponent<Animator> ().Play ("Left");
 		StartCoroutine (Wait_DisablePause ());
 

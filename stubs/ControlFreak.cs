@@ -2,8 +2,8 @@
 using UnityEngine;
 
 public static class CFInput {
-	public static bool GetButton(string buttonName) {
-		return Input.GetButton(buttonName);
+	public static bool GetButtonDown(string buttonName) {
+		return Input.GetButtonDown(buttonName);
 	}
 
 	public static float GetAxis(string axisName) {

@@ -66,7 +66,15 @@ namespace UnityEngine {
 		}
 
 		public Coroutine StartCoroutine(string methodName) {
-			return StartCoroutine((IEnumerator)Send(methodName));
+			Coroutine coroutine = StartCoroutine((IEnumerator)Send(methodName));
+			coroutine.owner = this;
+			coroutine.name = methodName;
+			return coroutine;
+		}
+
+		// Stops the coroutines of this behaviour that were started by that name.
+		public void StopCoroutine(string methodName) {
+			SceneManager.routines.RemoveAll(c => c.owner == this && c.name == methodName);
 		}
 
 		// Calls the message method of that name, public or not, as Unity does.
@@ -79,6 +87,8 @@ namespace UnityEngine {
 	public class Coroutine {
 		internal IEnumerator routine;
 		internal float due;
+		internal MonoBehaviour owner;
+		internal string name;
 
 		// Runs the routine up to its next yield, and waits for what it yields in game time.
 		internal void Next() {
@@ -103,6 +113,7 @@ namespace UnityEngine {
 		public static void Frame(float step) {
 			Time.deltaTime = step * Time.timeScale;
 			Time.time += Time.deltaTime;
+			Input.Poll();
 			List<GameObject> scene = SceneManager.objects;
 			List<MonoBehaviour> behaviours = scene.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
 			foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started).ToList()) {
@@ -149,8 +160,17 @@ namespace UnityEngine {
 			return keys.Contains(key);
 		}
 
-		public static bool GetButton(string buttonName) {
-			return buttons.Contains(buttonName);
+		static HashSet<string> held = new HashSet<string>();
+		static HashSet<string> pressed = new HashSet<string>();
+
+		// Called at the start of each frame: the buttons pressed are those held now and not the frame before.
+		internal static void Poll() {
+			pressed = new HashSet<string>(buttons.Except(held));
+			held = new HashSet<string>(buttons);
+		}
+
+		public static bool GetButtonDown(string buttonName) {
+			return pressed.Contains(buttonName);
 		}
 
 		public static float GetAxis(string axisName) {

@@ -81,7 +81,7 @@ public class LevelTests {
 		StatusC status = game.Player_On.GetComponent<StatusC>();
 		CharacterMotorC motor = game.Player_On.GetComponent<CharacterMotorC>();
 		Example.Act("Ok");
-		Example.Act("button", "Jump");
+		Example.Act("button", "Jump", "0.2");
 		Example.Act("axis", "Vertical", "-1");
 		Example.Wait(1);
 		float mana = status.mana;
@@ -173,6 +173,12 @@ public class LevelTests {
 		Example.Wait(1);
 		Assert.False(game.PauseWind.enabled);
 		Assert.True(game.Cfpp.activeSelf);
+		Example.Act("PauseButton");
+		Example.Wait(0.2f);
+		Example.Act("Resume");
+		Example.Wait(1);
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(game.PauseWind.enabled);
 	}
 
 	[Fact]

@@ -853,7 +853,7 @@ public class GameControll : MonoBehaviour {
 	public void ShowAd(string zone ="rewardedVideo")
 	{
 		ShowOptions options = new ShowOptions();
-		options.resultCallback = AdCallbackhanler;
+		options.resultCallback = AdCallbackHandler;
 
 		if (Advertisement.IsReady(zone)) {
 
@@ -861,7 +861,7 @@ public class GameControll : MonoBehaviour {
 		}
 	}
 
-	void AdCallbackhanler(ShowResult result){
+	void AdCallbackHandler(ShowResult result){
 		switch (result) {
 		case ShowResult.Finished:
 			ifVideoWatched();
